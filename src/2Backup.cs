@@ -1,0 +1,598 @@
+using System;
+using System.Windows.Forms;
+
+unsafe internal class Module 
+{
+        public  unsafe static int WinMain(HINSTANCE__ * hInstance, HINSTANCE__ * hPrevInstance, sbyte * lpCmdLine, int nCmdShow)
+		{
+			// Windows Forms needs a single-threaded apartment for drag and drop, the clipboard and
+			// the common dialogs, so this has to be set before the form is created and Run starts
+			// the message loop.
+			System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA; 
+			System.Windows.Forms.Application.EnableVisualStyles(); 
+			System.Windows.Forms.Application.DoEvents(); 
+			System.Windows.Forms.Application.Run(new Backup.Form1()); 
+			return(0);
+		}
+}
+
+namespace Backup
+{
+	/// <summary>
+	/// Summary description for Form1.
+	/// </summary>
+	public partial class Form1 : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.RadioButton rboxCD;
+		private System.Windows.Forms.RadioButton rboxDirCopy;
+		private System.Windows.Forms.RadioButton rboxConsolidate;
+		private System.Windows.Forms.ComboBox cboxTime;
+		private System.Windows.Forms.Label lblAutobackup;
+		private System.Windows.Forms.Timer timer1;
+		private System.Windows.Forms.CheckBox cboxSetForget;
+		private System.Windows.Forms.CheckBox cboxSubDirectories;
+		private System.Windows.Forms.CheckBox cboxOverwrite;
+		private System.Windows.Forms.OpenFileDialog openFileDialog1;
+		private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
+		private System.Windows.Forms.FolderBrowserDialog saveFolder;
+		private System.Windows.Forms.StatusBar statusBar1;
+		private System.Windows.Forms.ProgressBar progressBar1;
+		private System.Windows.Forms.StatusBarPanel statusbarpanelTotalFiles;
+		private System.Windows.Forms.GroupBox gboxFilestoBackup;
+		private System.Windows.Forms.GroupBox gboxDestinationFolder;
+		private System.Windows.Forms.ListBox listboxFilestoBackup;
+		private System.Windows.Forms.ListBox listBoxDestinationFolder;
+		private System.Windows.Forms.Button btnAddFolder;
+		private System.Windows.Forms.Button btnBrowse;
+		private System.Windows.Forms.Button btnDestination;
+		private System.Windows.Forms.Button btnStart;
+		private System.Windows.Forms.Button btnDelete;
+		private System.Windows.Forms.NotifyIcon notifyIcon1;
+		private System.Windows.Forms.MenuItem menuItemSelectAll;
+		private System.Windows.Forms.MenuItem menuItemRemove;
+		private System.Windows.Forms.MenuItem menuItemShow;
+		private System.Windows.Forms.MenuItem menuItemHide;
+		private System.Windows.Forms.MenuItem menuItemExit;
+		private System.Windows.Forms.ContextMenu contextMenuFiles;
+		private System.Windows.Forms.ContextMenu contextMenuMain;
+		private System.Windows.Forms.MenuItem menuItemSpacer1;
+		private System.Windows.Forms.MenuItem menuItemSpacer2;
+		private System.Windows.Forms.MainMenu mainMenu1;
+		private System.Windows.Forms.MenuItem menuFile;
+		private System.Windows.Forms.MenuItem menuItemLoad;
+		private System.Windows.Forms.MenuItem menuItemSave;
+		private System.Windows.Forms.MenuItem menuItemSpacer3;
+		private System.Windows.Forms.MenuItem menuItemexitMain;
+		private System.Windows.Forms.MenuItem menuHelp;
+		private System.Windows.Forms.MenuItem menuItemAbout;
+		private System.Windows.Forms.StatusBarPanel statusbarpanelTotalFoldres;
+		private System.Windows.Forms.StatusBarPanel statusBarPanel1;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+		/// <summary>
+		/// These lists are static and shared by every thread. The Synchronized wrappers below lock
+		/// around the same underlying lists, so threads should go through syncfileList and
+		/// syncfolderList.
+		/// </summary>
+		public static System.Collections.ArrayList fileList = new System.Collections.ArrayList(1024);
+		public static System.Collections.ArrayList folderList = new System.Collections.ArrayList(1024);
+		public static System.Collections.ArrayList syncfileList = System.Collections.ArrayList.Synchronized(fileList);
+		public static System.Collections.ArrayList syncfolderList = System.Collections.ArrayList.Synchronized(folderList);
+		public static int fileCount = 0, folderCount = 0;
+		private bool hasErrored;
+		private bool complete;
+		private bool foldersComplete;
+		private bool filecountFlag;
+		private bool dragNdrop;
+		private bool filesOnly;
+		private bool filelistLoad;
+		private string[] directoryData;
+
+		public Form1()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+		}
+
+		public void ShowProgress()
+		{
+			// Worker threads call this. BeginInvoke posts the update to the UI thread and returns
+			// at once, so a worker is never blocked while the controls are redrawn.
+			if (this.InvokeRequired == true)
+				this.BeginInvoke(new UpdateUI_Delegate(UpdateUI));
+			else
+				this.UpdateUI();
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+
+		}
+
+		private void Serialize(string filename, string[] data) 
+		{
+				// File.Create replaces any existing file. Null data leaves an empty file.
+				System.IO.FileStream fs = System.IO.File.Create(filename);
+				System.IO.StreamWriter writer = new System.IO.StreamWriter(fs);
+				if (data != null)
+				{
+					foreach (string line in data)
+						writer.WriteLine(line);
+				}
+				// Closing the writer also closes the underlying FileStream.
+				writer.Close();
+		}
+
+		private string[] Deserialize(string filename)
+		{
+				System.Collections.ArrayList lines = new System.Collections.ArrayList();
+				System.IO.FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+				System.IO.StreamReader reader = new System.IO.StreamReader(fs);
+				string line;
+				while ((line = reader.ReadLine()) != null)
+					lines.Add(line);
+				reader.Close();
+				// An empty file gives an empty array, never null.
+				return (string[])lines.ToArray(typeof(string));
+		}
+
+		/// <summary>
+		/// The branch order is the state machine. An error comes first, then "folders still being
+		/// scanned", then "copy in progress", then "copy just finished", then idle. Reordering the
+		/// branches changes which flag wins when several are set at once.
+		/// </summary>
+		private void UpdateUI()
+		{
+			if(hasErrored == true)
+			{
+				this.Cursor = Cursors.Default;
+				progressBar1.Visible = false;
+				btnDelete.Enabled = false;
+				btnStart.Enabled = true;
+				btnBrowse.Enabled = true;
+				btnAddFolder.Enabled = true;
+				btnDestination.Enabled = true;
+				rboxCD.Enabled = true;
+				rboxConsolidate.Enabled = true;
+				rboxDirCopy.Enabled = true;
+				cboxOverwrite.Enabled = true;
+				cboxSubDirectories.Enabled = true;
+				cboxSetForget.Enabled = true;
+				hasErrored = false;
+						
+			}
+			else if(foldersComplete == false)
+			{
+				this.Cursor = Cursors.WaitCursor;
+				btnDelete.Enabled = false;
+				btnStart.Enabled = false;
+				btnBrowse.Enabled = false;
+				btnAddFolder.Enabled = false;
+				btnDestination.Enabled = false;
+				rboxCD.Enabled = false;
+				rboxConsolidate.Enabled = false;
+				rboxDirCopy.Enabled = false;
+				cboxTime.Enabled = false;
+				cboxOverwrite.Enabled = false;
+				cboxSubDirectories.Enabled = false;
+				cboxTime.Enabled = false;
+				cboxSetForget.Enabled = false;
+			}
+			else if(progressBar1.Visible == true && progressBar1.Value < progressBar1.Maximum - 1)
+			{
+				progressBar1.Enabled = true;
+				progressBar1.Visible = true;
+				// PerformStep moves the bar by one Step. When the value lands on Maximum - 1, one
+				// more step lets it reach Maximum, so the next call falls through to the branch
+				// below and hides the bar. For example, with Maximum 10 and Value 8, this goes to
+				// 9, then to 10.
+				progressBar1.PerformStep();
+				if(progressBar1.Value == (progressBar1.Maximum - 1))
+					progressBar1.PerformStep();
+				btnDelete.Enabled = false;
+				btnStart.Enabled = false;
+				btnBrowse.Enabled = false;
+				btnAddFolder.Enabled = false;
+				btnDestination.Enabled = false;
+				rboxCD.Enabled = false;
+				rboxConsolidate.Enabled = false;
+				rboxDirCopy.Enabled = false;
+				cboxTime.Enabled = false;
+				cboxOverwrite.Enabled = false;
+				cboxSubDirectories.Enabled = false;
+				cboxTime.Enabled = false;
+				cboxSetForget.Enabled = false;
+			}
+			else if(progressBar1.Visible == true)
+			{
+				this.Cursor = Cursors.Default;
+				progressBar1.Enabled = false;
+				progressBar1.Visible = false;
+				btnDelete.Enabled = false;
+				btnStart.Enabled = true;
+				btnBrowse.Enabled = true;
+				btnAddFolder.Enabled = true;
+				btnDestination.Enabled = true;
+				rboxCD.Enabled = true;
+				rboxConsolidate.Enabled = true;
+				rboxDirCopy.Enabled = true;
+				cboxTime.Enabled = true;
+				cboxOverwrite.Enabled = true;
+				cboxSubDirectories.Enabled = true;
+				cboxTime.Enabled = true;
+				cboxSetForget.Enabled = true;
+			}
+			else if (progressBar1.Visible == false)
+			{
+				if(foldersComplete == true && complete == true)
+				{
+					this.Cursor = Cursors.Default;
+					progressBar1.Visible = false;
+
+					// With set-and-forget on and a time picked, every control is locked except the
+					// time box. Unchecking set-and-forget is the only way back.
+					if(cboxSetForget.Checked == true && cboxTime.SelectedIndex != -1)
+					{
+						btnDelete.Enabled = false;
+						btnStart.Enabled = false;
+						btnBrowse.Enabled = false;
+						btnAddFolder.Enabled = false;
+						btnDestination.Enabled = false;
+						rboxCD.Enabled = false;
+						rboxConsolidate.Enabled = false;
+						rboxDirCopy.Enabled = false;
+						
+						if(cboxSetForget.Enabled == true)
+						{
+							cboxTime.Enabled = true;
+						}
+						else
+						{
+							cboxTime.Enabled = false;
+						}
+						cboxOverwrite.Enabled = false;
+						cboxSubDirectories.Enabled = false;
+						listboxFilestoBackup.ClearSelected();
+						listBoxDestinationFolder.ClearSelected();
+					}
+					else
+					{
+						// Start stays enabled only while there is at least one source and one
+						// destination.
+						if(listboxFilestoBackup.Items.Count > 0 && listBoxDestinationFolder.Items.Count > 0)
+						{
+							btnStart.Enabled = true;
+							cboxOverwrite.Enabled = true;
+							rboxCD.Enabled = true;
+							rboxConsolidate.Enabled = true;
+							rboxDirCopy.Enabled = true;
+							cboxSetForget.Enabled = true;
+							btnDestination.Enabled = true;
+							btnBrowse.Enabled = true;
+							btnAddFolder.Enabled = true;
+							cboxSubDirectories.Enabled = true;
+							listboxFilestoBackup.ClearSelected();
+							listBoxDestinationFolder.ClearSelected();
+						
+							if(listboxFilestoBackup.Items.Count > 0)
+							{
+								btnDelete.Enabled = true;
+							}
+							else
+							{
+								btnDelete.Enabled = false;
+							}
+
+						}
+						else
+						{
+							btnStart.Enabled = false;
+							rboxCD.Enabled = false;
+							rboxConsolidate.Enabled = false;
+							rboxDirCopy.Enabled = false;
+							cboxTime.Enabled = false;
+							cboxSetForget.Enabled = false;
+							// Auto-backup is unchecked when there is nothing to back up, so the
+							// timer cannot go on firing for an empty job.
+							cboxSetForget.Checked = false;
+							btnDestination.Enabled = true;
+							btnBrowse.Enabled = true;
+							btnAddFolder.Enabled = true;
+							cboxSubDirectories.Enabled = true;
+							listboxFilestoBackup.ClearSelected();
+							listBoxDestinationFolder.ClearSelected();
+
+							if(listboxFilestoBackup.Items.Count > 0)
+							{
+								btnDelete.Enabled = true;
+							}
+							else
+							{
+								btnDelete.Enabled = false;
+							}
+						}
+					}
+				}
+				else if(complete == false)
+				{
+					this.Cursor = Cursors.WaitCursor;
+					progressBar1.Visible = true;
+					progressBar1.PerformStep();
+					btnDelete.Enabled = false;
+					btnStart.Enabled = false;
+					btnBrowse.Enabled = false;
+					btnAddFolder.Enabled = false;
+					btnDestination.Enabled = false;
+					rboxCD.Enabled = false;
+					rboxConsolidate.Enabled = false;
+					rboxDirCopy.Enabled = false;
+					cboxTime.Enabled = false;
+					cboxOverwrite.Enabled = false;
+					cboxSubDirectories.Enabled = false;
+					cboxTime.Enabled = false;
+					cboxSetForget.Enabled = false;
+				}
+
+			}
+		}
+
+		delegate void ReadFilesDelegate(string[] data, string initalFolder);
+		delegate void GetFilesDelegate(string[] listboxData, bool subDirs);
+		delegate void CopyDelegate(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directorCopy);
+		delegate void CopyCallbackDelegate(IAsyncResult ar);
+
+		delegate void SerializeDelegate(string filename, string[] data);
+		delegate string[] DeserializeDelegate(string filename);
+		delegate void DeserializeCallbackDelegate(IAsyncResult ar);
+		delegate void UpdateUI_Delegate();
+
+		private void InitCopy()
+		{
+			// The first destination is selected because its Text is the destination path handed to
+			// Copy below.
+			listBoxDestinationFolder.SelectedIndex = 0;
+			// This replaces the Maximum set in btnStart_Click. Progress is counted per file, not
+			// per listed entry.
+			progressBar1.Maximum = fileCount;
+			progressBar1.Value = 0;
+			timer1.Enabled = false;
+
+			
+			// The copy works on its own array snapshot, so clearing or refilling the shared list
+			// afterwards does not change the running copy.
+			object[] objArray = syncfileList.ToArray();
+			string[] stringArray = new string[syncfileList.Count];
+			objArray.CopyTo(stringArray, 0);
+
+			directoryData = new string[listboxFilestoBackup.Items.Count];
+			// This snapshot of the listed sources is kept in directoryData while the copy runs.
+			listboxFilestoBackup.Items.CopyTo(directoryData, 0);
+
+			CopyDelegate cd = new CopyDelegate(this.Copy);
+			// The delegate is passed as the async state so CopyCallback can call EndInvoke on the
+			// same instance.
+			cd.BeginInvoke(stringArray, listBoxDestinationFolder.Text, cboxOverwrite.Checked, rboxCD.Checked, rboxConsolidate.Checked, rboxDirCopy.Checked, new AsyncCallback(CopyCallback), cd);
+		}
+
+		private void GetFilesCallback(IAsyncResult ar)
+		{
+			GetFilesDelegate caller = ar.AsyncState as GetFilesDelegate;
+			// EndInvoke ends the asynchronous call and rethrows any exception the worker raised.
+			caller.EndInvoke(ar);
+		}
+
+		private void btnStart_Click(object sender, System.EventArgs e)
+		{
+			progressBar1.Maximum = listboxFilestoBackup.Items.Count;
+			InitCopy();
+		}
+
+		private void btnDelete_Click(object sender, System.EventArgs e)
+		{
+			if(listboxFilestoBackup.SelectedIndices.Count > 0)
+			{
+				// RemoveAt(SelectedIndex) drops the lowest selected item each pass. The loop runs
+				// until no selection is left, whatever the indices become after each removal.
+				do
+				{
+					listboxFilestoBackup.Items.RemoveAt(listboxFilestoBackup.SelectedIndex);
+
+				}while(listboxFilestoBackup.SelectedIndices.Count > 0);
+			}
+			GetFilesDelegate gfd = new GetFilesDelegate(this.GetFiles);
+			string[] listboxData = new string[listboxFilestoBackup.Items.Count];
+			listboxFilestoBackup.Items.CopyTo(listboxData, 0);
+			// The listbox is emptied after its contents are copied, and that copy is handed to
+			// GetFiles.
+			listboxFilestoBackup.Items.Clear();
+
+			dragNdrop = true;
+
+			syncfileList.Clear();
+			syncfolderList.Clear();
+			// The counts and both lists are reset before the rescan so old totals do not carry
+			// over.
+			fileCount = folderCount = 0;
+
+			if(cboxSubDirectories.Checked == true)
+				gfd.BeginInvoke(listboxData, true, new AsyncCallback(GetFilesCallback), gfd);
+			else
+				gfd.BeginInvoke(listboxData, false, new AsyncCallback(GetFilesCallback), gfd);
+
+			// Setting both flags makes UpdateUI take the idle branch and re-enable the controls to
+			// fit the new list.
+			foldersComplete = true;
+			complete = true;
+			ShowProgress();
+		}
+		private void notifyIcon1_DoubleClick(object sender, System.EventArgs e)
+		{	
+			base.Show();
+		}
+
+		private void Form1_Load(object sender, System.EventArgs e)
+		{
+			progressBar1.Visible = false;
+		}
+
+		private void listboxFilestoBackup_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			// Only file drops are accepted. Any other data keeps the default effect, so the drop
+			// is refused.
+			if (e.Data.GetDataPresent(DataFormats.FileDrop)) 
+				e.Effect = DragDropEffects.Copy;	
+		}
+
+		private void listboxFilestoBackup_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(listboxFilestoBackup.SelectedItems.Count > 0)
+				btnDelete.Enabled = true;
+			else
+				btnDelete.Enabled = false;
+		}
+		
+		private void btnDelete_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(listboxFilestoBackup.SelectedItems.Count > 0)
+				btnDelete.Enabled = true;
+			else
+				btnDelete.Enabled = false;
+		}
+
+		private void timer1_Tick(object sender, System.EventArgs e)
+		{			
+			// A tick starts a new copy only after the previous one has set complete, so copies
+			// never overlap.
+			if(complete == true)
+				InitCopy();
+		}
+
+		private void cboxTime_TextChanged(object sender, System.EventArgs e)
+		{
+			// A repeated backup writes to the same destination, so choosing an interval forces
+			// overwrite on.
+			cboxOverwrite.Checked = true;
+		}
+
+		private void cboxSetForget_CheckedChanged(object sender, System.EventArgs e)
+		{	
+			if(cboxSetForget.Checked == true)
+			{
+				lblAutobackup.Enabled = true;
+				cboxTime.Enabled = true;
+				cboxOverwrite.Checked = true;
+			}
+			else
+			{
+				// Turning auto-backup off stops the timer and returns the form to the idle state.
+				btnStart.Enabled = true;
+				timer1.Enabled = false;
+				lblAutobackup.Enabled = false;
+				cboxTime.Enabled = false;
+				cboxOverwrite.Checked = false;
+				foldersComplete = true;
+				complete = true;
+				ShowProgress();
+			}
+		}
+	
+		private void menuItemShow_Click(object sender, System.EventArgs e)
+		{
+			base.Show();		
+		}
+
+		private void menuItemHide_Click(object sender, System.EventArgs e)
+		{
+			// Dropping to Minimized and back to Normal before hiding means a later Show brings the
+			// window back in its normal state.
+			base.WindowState = FormWindowState.Minimized;
+			base.WindowState = FormWindowState.Normal;
+			base.Hide();
+		}
+
+		private void menuItemExit_Click(object sender, System.EventArgs e)
+		{
+			base.Close();
+		}
+
+		private void menuItemSelectAll_Click(object sender, System.EventArgs e)
+		{
+			btnDelete.Enabled = true;
+			int j, count = listboxFilestoBackup.Items.Count;
+
+			// BeginUpdate and EndUpdate hold off repainting until every item has been selected.
+			listboxFilestoBackup.BeginUpdate();
+			for(j = 0; j < count; ++j)
+				listboxFilestoBackup.SelectedIndex = j;
+			listboxFilestoBackup.EndUpdate();
+			
+		}
+
+		private void menuItemRemove_Click(object sender, System.EventArgs e)
+		{
+			uint j;
+			int count = listboxFilestoBackup.SelectedIndices.Count;
+
+			// When every item is selected, the whole list is cleared in one step.
+			if(listboxFilestoBackup.SelectedIndices.Count == listboxFilestoBackup.Items.Count)
+			{
+				listboxFilestoBackup.Items.Clear();
+			}
+
+			else if(count > 0)
+			{
+				// count is greater than zero here, so the unsigned countdown stops at zero and
+				// cannot wrap.
+				j = (uint)count;
+				do
+				{
+					listboxFilestoBackup.Items.RemoveAt(listboxFilestoBackup.SelectedIndex);
+					j -= 1;
+				}while(j > 0);
+			}
+			foldersComplete = true;
+			complete = true;
+			ShowProgress();
+		}
+
+		private void contextMenuFiles_Popup(object sender, System.EventArgs e)
+		{
+			if(listboxFilestoBackup.Items.Count == 0)
+			{
+				menuItemSelectAll.Enabled = false;
+				menuItemRemove.Enabled = false;
+			}
+			else
+			{
+				menuItemSelectAll.Enabled = true;
+				menuItemRemove.Enabled = true;
+			}
+		}
+
+		private void menuItemexitMain_Click(object sender, System.EventArgs e)
+		{
+			base.Close();
+		}
+
+		private void listBoxDestinationFolder_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			if (e.Data.GetDataPresent(DataFormats.FileDrop)) 
+				e.Effect = DragDropEffects.Copy;		
+		}
+	}
+}
