@@ -1,14 +1,29 @@
 using System;
 using System.Windows.Forms;
 
+/// <summary>
+/// The native module handle that WinMain's parameters point to. It holds nothing.
+/// </summary>
+internal struct HINSTANCE__
+{
+}
+
 unsafe internal class Module 
 {
+		[System.STAThread]
+		static int Main()
+		{
+			return WinMain(null, null, null, 0);
+		}
+
         public  unsafe static int WinMain(HINSTANCE__ * hInstance, HINSTANCE__ * hPrevInstance, sbyte * lpCmdLine, int nCmdShow)
 		{
 			// Windows Forms needs a single-threaded apartment for drag and drop, the clipboard and
 			// the common dialogs, so this has to be set before the form is created and Run starts
 			// the message loop.
-			System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA; 
+			// Under Mono the set throws on a running thread, even one that is already STA.
+			if(System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA)
+				System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA; 
 			System.Windows.Forms.Application.EnableVisualStyles(); 
 			System.Windows.Forms.Application.DoEvents(); 
 			System.Windows.Forms.Application.Run(new Backup.Form1()); 
@@ -149,6 +164,49 @@ namespace Backup
 				reader.Close();
 				// An empty file gives an empty array, never null.
 				return (string[])lines.ToArray(typeof(string));
+		}
+
+		private void menuItemSave_Click(object sender, System.EventArgs e)
+		{
+			System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
+			if(saveFileDialog.ShowDialog() == DialogResult.OK)
+			{
+				string[] data = new string[listboxFilestoBackup.Items.Count];
+				listboxFilestoBackup.Items.CopyTo(data, 0);
+				SerializeDelegate sd = new SerializeDelegate(this.Serialize);
+				sd.BeginInvoke(saveFileDialog.FileName, data, null, null);
+			}
+			saveFileDialog.Dispose();
+		}
+
+		private void menuItemLoad_Click(object sender, System.EventArgs e)
+		{
+			if(openFileDialog1.ShowDialog() == DialogResult.OK)
+			{
+				DeserializeDelegate dd = new DeserializeDelegate(this.Deserialize);
+				dd.BeginInvoke(openFileDialog1.FileName, new AsyncCallback(DeserializeCallback), dd);
+			}
+		}
+
+		private void DeserializeCallback(IAsyncResult ar)
+		{
+			if(this.InvokeRequired == true)
+			{
+				this.Invoke(new DeserializeCallbackDelegate(DeserializeCallback), new object[] {ar});
+				return;
+			}
+			DeserializeDelegate caller = ar.AsyncState as DeserializeDelegate;
+			string[] data = caller.EndInvoke(ar);
+			// The loaded list replaces the old one. With nothing selected, btnDelete_Click clears
+			// both lists and the counts and hands the whole list to GetFiles.
+			listboxFilestoBackup.Items.Clear();
+			listboxFilestoBackup.Items.AddRange(data);
+			btnDelete_Click(this, System.EventArgs.Empty);
+		}
+
+		private void menuItemAbout_Click(object sender, System.EventArgs e)
+		{
+			System.Windows.Forms.MessageBox.Show("2Backup copies the files and folders you list to a destination folder, once or every few minutes.", "About 2Backup");
 		}
 
 		/// <summary>
@@ -389,6 +447,177 @@ namespace Backup
 			cd.BeginInvoke(stringArray, listBoxDestinationFolder.Text, cboxOverwrite.Checked, rboxCD.Checked, rboxConsolidate.Checked, rboxDirCopy.Checked, new AsyncCallback(CopyCallback), cd);
 		}
 
+		private void Copy(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directorCopy)
+		{
+			complete = false;
+			string status = "Backup ended " + System.DateTime.Now;
+			foreach(string file in fileList)
+			{
+				// Consolidate, and a listed file in Directory Copy, go straight into the destination.
+				string target = System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(file));
+				if(cdBackup == true)
+					target = System.IO.Path.Combine(destinationPath, file.Substring(System.IO.Path.GetPathRoot(file).Length));
+				else if(directorCopy == true && System.Array.IndexOf(directoryData, file) == -1)
+				{
+					foreach(string entry in directoryData)
+					{
+						string folder = entry.TrimEnd(System.IO.Path.DirectorySeparatorChar);
+						if(file.StartsWith(folder + System.IO.Path.DirectorySeparatorChar))
+							target = System.IO.Path.Combine(System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(folder)), file.Substring(folder.Length + 1));
+					}
+				}
+				try
+				{
+					System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+					System.IO.File.Copy(file, target, overwrite);
+				}
+				catch(System.Exception ex)
+				{
+					// The copy stops at the first failure.
+					hasErrored = true;
+					status = "Backup stopped at " + file + ": " + ex.Message;
+					ShowProgress();
+					break;
+				}
+				ShowProgress();
+			}
+			this.BeginInvoke(new ShowStatusDelegate(ShowStatus), new object[] {status});
+		}
+
+		delegate void ShowStatusDelegate(string status);
+
+		private void ShowStatus(string status)
+		{
+			// The panel is narrow: its tooltip holds the whole text.
+			statusBarPanel1.Text = status;
+			statusBarPanel1.ToolTipText = status;
+		}
+
+		private void CopyCallback(IAsyncResult ar)
+		{
+			if(this.InvokeRequired == true)
+			{
+				this.Invoke(new CopyCallbackDelegate(CopyCallback), new object[] {ar});
+				return;
+			}
+			CopyDelegate caller = ar.AsyncState as CopyDelegate;
+			caller.EndInvoke(ar);
+			complete = true;
+			// Set and forget: the next copy starts when the picked number of minutes has passed.
+			if(cboxSetForget.Checked == true && cboxTime.SelectedIndex != -1)
+			{
+				timer1.Interval = System.Convert.ToInt32(cboxTime.SelectedItem) * 60000;
+				timer1.Enabled = true;
+			}
+			ShowProgress();
+		}
+
+		private void btnDestination_Click(object sender, System.EventArgs e)
+		{
+			if(saveFolder.ShowDialog() == DialogResult.OK)
+				SetDestination(saveFolder.SelectedPath);
+		}
+
+		private void listBoxDestinationFolder_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			string[] paths = (string[])e.Data.GetData(DataFormats.FileDrop);
+			if(System.IO.Directory.Exists(paths[0]))
+				SetDestination(paths[0]);
+		}
+
+		private void SetDestination(string folder)
+		{
+			// InitCopy backs up to the first destination only, so a new one replaces the old.
+			listBoxDestinationFolder.Items.Clear();
+			listBoxDestinationFolder.Items.Add(folder);
+			foldersComplete = true;
+			complete = true;
+			ShowProgress();
+		}
+
+		private void GetFiles(string[] listboxData, bool subDirs)
+		{
+			foldersComplete = false;
+			ShowProgress();
+			string error = null;
+			try
+			{
+				foreach(string entry in listboxData)
+				{
+					if(System.IO.Directory.Exists(entry))
+						ReadFolder(entry, subDirs);
+					else if(System.IO.File.Exists(entry))
+					{
+						syncfileList.Add(entry);
+						fileCount++;
+					}
+				}
+			}
+			catch(System.Exception ex)
+			{
+				// A folder that can't be read ends the scan. The exception stays here: EndInvoke
+				// in GetFilesCallback would rethrow it on a pool thread and end the program.
+				hasErrored = true;
+				error = ex.Message;
+			}
+			// Every entry handed in is listed again, as btnDelete_Click emptied the list.
+			this.BeginInvoke(new ListFilesDelegate(ListFiles), new object[] {listboxData, error});
+			foldersComplete = true;
+			complete = true;
+			ShowProgress();
+		}
+
+		private void ReadFolder(string folder, bool subDirs)
+		{
+			syncfolderList.Add(folder);
+			folderCount++;
+			foreach(string file in System.IO.Directory.GetFiles(folder))
+			{
+				syncfileList.Add(file);
+				fileCount++;
+			}
+			if(subDirs == true)
+			{
+				foreach(string subFolder in System.IO.Directory.GetDirectories(folder))
+					ReadFolder(subFolder, true);
+			}
+		}
+
+		delegate void ListFilesDelegate(string[] listboxData, string error);
+
+		private void ListFiles(string[] listboxData, string error)
+		{
+			listboxFilestoBackup.Items.AddRange(listboxData);
+			statusbarpanelTotalFiles.Text = "Files: " + fileCount;
+			statusbarpanelTotalFoldres.Text = "Folders: " + folderCount;
+			if(error != null)
+				ShowStatus(error);
+		}
+
+		private void btnBrowse_Click(object sender, System.EventArgs e)
+		{
+			if(openFileDialog1.ShowDialog() == DialogResult.OK)
+			{
+				GetFilesDelegate gfd = new GetFilesDelegate(this.GetFiles);
+				gfd.BeginInvoke(openFileDialog1.FileNames, cboxSubDirectories.Checked, new AsyncCallback(GetFilesCallback), gfd);
+			}
+		}
+
+		private void btnAddFolder_Click(object sender, System.EventArgs e)
+		{
+			if(folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+			{
+				GetFilesDelegate gfd = new GetFilesDelegate(this.GetFiles);
+				gfd.BeginInvoke(new string[] {folderBrowserDialog1.SelectedPath}, cboxSubDirectories.Checked, new AsyncCallback(GetFilesCallback), gfd);
+			}
+		}
+
+		private void listboxFilestoBackup_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			GetFilesDelegate gfd = new GetFilesDelegate(this.GetFiles);
+			gfd.BeginInvoke((string[])e.Data.GetData(DataFormats.FileDrop), cboxSubDirectories.Checked, new AsyncCallback(GetFilesCallback), gfd);
+		}
+
 		private void GetFilesCallback(IAsyncResult ar)
 		{
 			GetFilesDelegate caller = ar.AsyncState as GetFilesDelegate;
@@ -406,11 +635,11 @@ namespace Backup
 		{
 			if(listboxFilestoBackup.SelectedIndices.Count > 0)
 			{
-				// RemoveAt(SelectedIndex) drops the lowest selected item each pass. The loop runs
-				// until no selection is left, whatever the indices become after each removal.
+				// Each pass removes the highest selected item, so the indices of the selected items
+				// below it stay as they are. The loop runs until no selection is left.
 				do
 				{
-					listboxFilestoBackup.Items.RemoveAt(listboxFilestoBackup.SelectedIndex);
+					listboxFilestoBackup.Items.RemoveAt(listboxFilestoBackup.SelectedIndices[listboxFilestoBackup.SelectedIndices.Count - 1]);
 
 				}while(listboxFilestoBackup.SelectedIndices.Count > 0);
 			}
@@ -561,13 +790,12 @@ namespace Backup
 				j = (uint)count;
 				do
 				{
-					listboxFilestoBackup.Items.RemoveAt(listboxFilestoBackup.SelectedIndex);
+					listboxFilestoBackup.Items.RemoveAt(listboxFilestoBackup.SelectedIndices[listboxFilestoBackup.SelectedIndices.Count - 1]);
 					j -= 1;
 				}while(j > 0);
 			}
-			foldersComplete = true;
-			complete = true;
-			ShowProgress();
+			// The selection is gone, so this counts again from what is left.
+			btnDelete_Click(sender, e);
 		}
 
 		private void contextMenuFiles_Popup(object sender, System.EventArgs e)
