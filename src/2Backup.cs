@@ -450,7 +450,7 @@ namespace Backup
 		private void Copy(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directorCopy)
 		{
 			complete = false;
-			string status = "Backup ended " + System.DateTime.Now;
+			string status = null;
 			foreach(string file in fileList)
 			{
 				// Consolidate, and a listed file in Directory Copy, go straight into the destination.
@@ -481,6 +481,9 @@ namespace Backup
 				}
 				ShowProgress();
 			}
+			// Unless a failure stopped it, the status tells when the copy ended.
+			if(status == null)
+				status = "Backup ended " + System.DateTime.Now;
 			this.BeginInvoke(new ShowStatusDelegate(ShowStatus), new object[] {status});
 		}
 
