@@ -80,7 +80,7 @@ namespace Backup
 		private System.Windows.Forms.MenuItem menuItemexitMain;
 		private System.Windows.Forms.MenuItem menuHelp;
 		private System.Windows.Forms.MenuItem menuItemAbout;
-		private System.Windows.Forms.StatusBarPanel statusbarpanelTotalFoldres;
+		private System.Windows.Forms.StatusBarPanel statusbarpanelTotalFolders;
 		private System.Windows.Forms.StatusBarPanel statusBarPanel1;
 		/// <summary>
 		/// Required designer variable.
@@ -592,7 +592,7 @@ namespace Backup
 		{
 			listboxFilestoBackup.Items.AddRange(listboxData);
 			statusbarpanelTotalFiles.Text = "Files: " + fileCount;
-			statusbarpanelTotalFoldres.Text = "Folders: " + folderCount;
+			statusbarpanelTotalFolders.Text = "Folders: " + folderCount;
 			if(error != null)
 				ShowStatus(error);
 		}

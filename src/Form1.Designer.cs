@@ -43,7 +43,7 @@ namespace Backup
 			this.statusBar1 = new System.Windows.Forms.StatusBar();
 			this.statusBarPanel1 = new System.Windows.Forms.StatusBarPanel();
 			this.statusbarpanelTotalFiles = new System.Windows.Forms.StatusBarPanel();
-			this.statusbarpanelTotalFoldres = new System.Windows.Forms.StatusBarPanel();
+			this.statusbarpanelTotalFolders = new System.Windows.Forms.StatusBarPanel();
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
 			this.contextMenuMain = new System.Windows.Forms.ContextMenu();
@@ -58,7 +58,7 @@ namespace Backup
 			this.gboxDestinationFolder.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.statusbarpanelTotalFiles)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusbarpanelTotalFoldres)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.statusbarpanelTotalFolders)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// mainMenu1
@@ -291,7 +291,7 @@ namespace Backup
 			this.statusBar1.Panels.AddRange(new System.Windows.Forms.StatusBarPanel[] {
 				this.statusBarPanel1,
 				this.statusbarpanelTotalFiles,
-				this.statusbarpanelTotalFoldres});
+				this.statusbarpanelTotalFolders});
 			this.statusBar1.ShowPanels = true;
 			this.statusBar1.Size = new System.Drawing.Size(456, 22);
 			// 
@@ -304,10 +304,10 @@ namespace Backup
 			this.statusbarpanelTotalFiles.Text = "Files: 0";
 			this.statusbarpanelTotalFiles.Width = 90;
 			// 
-			// statusbarpanelTotalFoldres
+			// statusbarpanelTotalFolders
 			// 
-			this.statusbarpanelTotalFoldres.Text = "Folders: 0";
-			this.statusbarpanelTotalFoldres.Width = 90;
+			this.statusbarpanelTotalFolders.Text = "Folders: 0";
+			this.statusbarpanelTotalFolders.Width = 90;
 			// 
 			// timer1
 			// 
@@ -379,7 +379,7 @@ namespace Backup
 			this.gboxDestinationFolder.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.statusbarpanelTotalFiles)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusbarpanelTotalFoldres)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.statusbarpanelTotalFolders)).EndInit();
 			this.ResumeLayout(false);
 
 		}

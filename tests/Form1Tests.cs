@@ -73,7 +73,7 @@ public class Form1Tests : IDisposable
 		Until(() => Sources.Items.Count == entries.Length && Get<StatusBarPanel>("statusbarpanelTotalFiles").Text == "Files: " + files);
 		Assert.Equal(entries, Sources.Items.Cast<string>());
 		Assert.Equal("Files: " + files, Get<StatusBarPanel>("statusbarpanelTotalFiles").Text);
-		Assert.Equal("Folders: " + folders, Get<StatusBarPanel>("statusbarpanelTotalFoldres").Text);
+		Assert.Equal("Folders: " + folders, Get<StatusBarPanel>("statusbarpanelTotalFolders").Text);
 	}
 
 	string Backup()
