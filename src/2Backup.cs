@@ -409,9 +409,9 @@ namespace Backup
 			}
 		}
 
-		delegate void ReadFilesDelegate(string[] data, string initalFolder);
+		delegate void ReadFilesDelegate(string[] data, string initialFolder);
 		delegate void GetFilesDelegate(string[] listboxData, bool subDirs);
-		delegate void CopyDelegate(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directorCopy);
+		delegate void CopyDelegate(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directoryCopy);
 		delegate void CopyCallbackDelegate(IAsyncResult ar);
 
 		delegate void SerializeDelegate(string filename, string[] data);
@@ -447,7 +447,7 @@ namespace Backup
 			cd.BeginInvoke(stringArray, listBoxDestinationFolder.Text, cboxOverwrite.Checked, rboxCD.Checked, rboxConsolidate.Checked, rboxDirCopy.Checked, new AsyncCallback(CopyCallback), cd);
 		}
 
-		private void Copy(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directorCopy)
+		private void Copy(string[] fileList, string destinationPath, bool overwrite, bool cdBackup, bool consolidate, bool directoryCopy)
 		{
 			complete = false;
 			string status = null;
@@ -457,7 +457,7 @@ namespace Backup
 				string target = System.IO.Path.Combine(destinationPath, System.IO.Path.GetFileName(file));
 				if(cdBackup == true)
 					target = System.IO.Path.Combine(destinationPath, file.Substring(System.IO.Path.GetPathRoot(file).Length));
-				else if(directorCopy == true && System.Array.IndexOf(directoryData, file) == -1)
+				else if(directoryCopy == true && System.Array.IndexOf(directoryData, file) == -1)
 				{
 					foreach(string entry in directoryData)
 					{
